@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 using log4net;
+using Cyvalix.WmsWeigh.Models;
 
 namespace Cyvalix.WmsWeigh
 {
@@ -15,6 +17,8 @@ namespace Cyvalix.WmsWeigh
             // The handlers are attached before the first form is created, so exceptions raised
             // during login are also caught.
             ExceptionHandle();
+            Common.Appid = ConfigurationManager.AppSettings["Appid"];
+            Common.BaseUrl = ConfigurationManager.AppSettings["BaseUrl"];
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -44,7 +48,7 @@ namespace Cyvalix.WmsWeigh
             {
                 try
                 {
-                    MessageBox.Show("应用程序出.y.现未处理的异常，请联系管理员", "系统异常");
+                    MessageBox.Show("应用程序出现未处理的异常，请联系管理员", "系统异常");
                     var logger = LogManager.GetLogger(e.GetType());
                     logger.Fatal(e.ExceptionObject);
                 }

@@ -18,6 +18,7 @@ namespace Cyvalix.WmsWeigh
         /// <param name="isSuccess"></param>
         public static void PlaySound(bool isSuccess)
         {
+            (isSuccess ? SystemSounds.Asterisk : SystemSounds.Hand).Play();
         }
 
         /// <summary>

@@ -127,6 +127,15 @@ namespace Cyvalix.WmsWeigh.Models
         }
     }
     /// <summary>
+    /// 用户
+    /// </summary>
+    public class User
+    {
+        public string Id { get; set; }
+        public string Username { get; set; }
+        public string Realname { get; set; }
+    }
+    /// <summary>
     /// 用户登录实体
     /// </summary>
     public class LoginToken
