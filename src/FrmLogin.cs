@@ -51,7 +51,10 @@ namespace Cyvalix.WmsWeigh
             setting.Username = txtUsername.Text;
             setting.Password = txtPassword.Text;
             setting.Save();
-            Close();
+            Hide();
+            var main = new FrmMain();
+            main.FormClosed += (o, a) => Close();
+            main.Show();
         }
     }
 }

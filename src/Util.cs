@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 using log4net;
@@ -10,6 +13,24 @@ namespace Cyvalix.WmsWeigh
         public static AppSetting GetDefaultAppSetting()
         {
             return AppSetting.Default;
+        }
+
+        /// <summary>
+        /// 解析电子秤数据：取最后一个完整的数据帧（前后都有分隔符），返回以克为单位的重量，没有可解析的完整帧时返回null
+        /// </summary>
+        /// <param name="data">串口读到的数据</param>
+        /// <param name="setting">DataFormat 0正序/1倒序，WeightFormat 0千克/1克，Separator 帧分隔符</param>
+        public static int? ParseWeight(string data, AppSetting setting)
+        {
+            var frames = data.Split(setting.Separator);
+            if (frames.Length < 3)
+                return null;
+            var frame = frames[frames.Length - 2].Trim();
+            if (setting.DataFormat == 1)
+                frame = new string(frame.Reverse().ToArray());
+            if (!decimal.TryParse(frame, NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
+                return null;
+            return (int)Math.Round(setting.WeightFormat == 0 ? value * 1000 : value);
         }
 
         /// <summary>

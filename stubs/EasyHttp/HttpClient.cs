@@ -47,9 +47,12 @@ namespace EasyHttp.Http
         {
             string body;
             if (contentType == "application/x-www-form-urlencoded")
-                body = string.Join("&", ((IDictionary)data).Cast<DictionaryEntry>().Select(e =>
-                    Uri.EscapeDataString(Convert.ToString(e.Key, CultureInfo.InvariantCulture)) + "=" +
-                    Uri.EscapeDataString(Convert.ToString(e.Value, CultureInfo.InvariantCulture) ?? "")));
+            {
+                var form = (IDictionary)data;
+                body = string.Join("&", form.Keys.Cast<object>().Select(key =>
+                    Uri.EscapeDataString(Convert.ToString(key, CultureInfo.InvariantCulture)) + "=" +
+                    Uri.EscapeDataString(Convert.ToString(form[key], CultureInfo.InvariantCulture))));
+            }
             else
                 body = JsonConvert.SerializeObject(data);
             return Send("POST", uri, body, contentType);
