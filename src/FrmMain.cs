@@ -21,6 +21,7 @@ namespace Cyvalix.WmsWeigh
         private readonly ComboBox cboMaterial = new ComboBox { Location = new Point(100, 100), Width = 200, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly TextBox txtCode = new TextBox { Location = new Point(100, 135), Width = 200 };
         private readonly Button btnConfirm = new Button { Text = "确认", Location = new Point(320, 133), Width = 80 };
+        private readonly Button btnSetting = new Button { Text = "设置", Location = new Point(420, 133), Width = 80 };
         private readonly Label lblOrder = new Label { Location = new Point(20, 175), Size = new Size(480, 110) };
 
         public FrmMain()
@@ -30,12 +31,13 @@ namespace Cyvalix.WmsWeigh
             StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(new Label { Text = "包装材料", Location = new Point(20, 103), AutoSize = true });
             Controls.Add(new Label { Text = "物流单号", Location = new Point(20, 138), AutoSize = true });
-            Controls.AddRange(new Control[] { lblWeight, cboMaterial, txtCode, btnConfirm, lblOrder });
+            Controls.AddRange(new Control[] { lblWeight, cboMaterial, txtCode, btnConfirm, btnSetting, lblOrder });
             Load += FrmMain_Load;
             FormClosed += (o, e) => { timer.Stop(); port.Close(); };
             timer.Tick += Timer_Tick;
             txtCode.KeyDown += TxtCode_KeyDown;
             btnConfirm.Click += BtnConfirm_Click;
+            btnSetting.Click += BtnSetting_Click;
         }
 
         private void FrmMain_Load(object sender, EventArgs e)
@@ -54,6 +56,7 @@ namespace Cyvalix.WmsWeigh
         {
             timer.Stop();
             port.Close();
+            buffer = "";
             var setting = Util.GetDefaultAppSetting();
             try
             {
@@ -84,6 +87,16 @@ namespace Cyvalix.WmsWeigh
                 weight = value.Value;
                 lblWeight.Text = weight + " g";
             }
+        }
+
+        /// <summary>
+        /// 保存设置后按新设置重新打开串口
+        /// </summary>
+        private void BtnSetting_Click(object sender, EventArgs e)
+        {
+            using (var form = new FrmSetting())
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    OpenPort();
         }
 
         private void TxtCode_KeyDown(object sender, KeyEventArgs e)
