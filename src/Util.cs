@@ -59,7 +59,7 @@ namespace Cyvalix.WmsWeigh
         /// </summary>
         public static void ShowMessage(string msg)
         {
-            System.Windows.Forms.MessageBox.Show(msg, "系统", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            MessageBox.Show(msg, "系统", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
     }
 }
